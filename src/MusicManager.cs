@@ -6,12 +6,12 @@ public class MusicManager : MonoBehaviour
     public AudioClip[] clips;
     AudioSource ac;
 	// Use this for initialization
-	void Start () {
+	void Awake () {
         // The copy kept from an earlier scene goes on playing, and a newly loaded one removes
         // itself.
         if (GameObject.FindGameObjectsWithTag("MusicManager").Length > 1)
         {
-            Destroy(this.gameObject);
+            DestroyImmediate(this.gameObject);
             return;
         }
         DontDestroyOnLoad(this.gameObject);
@@ -27,7 +27,7 @@ public class MusicManager : MonoBehaviour
             return audioPlaying;
         }
         set {
-            if (value != audioPlaying)
+            if (Mathf.Min(value, clips.Length - 1) != audioPlaying)
             {
                 audioPlaying = value;
                 // Numbers past the end clamp to the last clip, e.g. 7 with 3 clips plays clip 2.

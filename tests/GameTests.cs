@@ -89,6 +89,13 @@ public class GameTests {
 		manager.SetTrack = 7;
 		Assert.Equal ("LevelTheme", music.clip.name);
 		Assert.True (music.isPlaying);
+		// A changer that starts before the manager of its scene still finds one that plays.
+		Application.SetLevels (("Level", () => {
+			new GameObject ("Changer").AddComponent<MusicChanger> ().track = 1;
+			Program.MakeStartMenu ();
+		}));
+		Load (0);
+		Assert.Equal ("LevelTheme", GameObject.FindGameObjectWithTag ("MusicManager").GetComponent<AudioSource> ().clip.name);
 	}
 
 	[Fact]

@@ -28,6 +28,10 @@ namespace UnityEngine {
 			GameObject.scene.Remove (obj as GameObject);
 		}
 
+		public static void DestroyImmediate (Object obj) {
+			Destroy (obj);
+		}
+
 		public static void DontDestroyOnLoad (Object target) {
 			((GameObject)target).kept = true;
 		}

@@ -52,6 +52,10 @@ namespace UnityEngine {
 			return System.Math.Abs (f);
 		}
 
+		public static int Min (int a, int b) {
+			return System.Math.Min (a, b);
+		}
+
 		public static float Sin (float f) {
 			return (float)System.Math.Sin (f);
 		}
