@@ -119,8 +119,8 @@ public class PlayerController : MonoBehaviour {
             animator.SetInteger("State", 7);
 			SetHorizontalVelocity (0);
             // Runs only once, because deactivating the object right after stops Update.
-            GameObject top = (GameObject)Instantiate(LaserTopHalf, gameObject.transform.position + 5 * Vector3.up + Vector3.right, gameObject.transform.rotation);
-			GameObject bottom = (GameObject)Instantiate(LaserBottomHalf, gameObject.transform.position + 3 * Vector3.up, gameObject.transform.rotation);
+            Instantiate(LaserTopHalf, gameObject.transform.position + 5 * Vector3.up + Vector3.right, gameObject.transform.rotation);
+			Instantiate(LaserBottomHalf, gameObject.transform.position + 3 * Vector3.up, gameObject.transform.rotation);
             gameObject.SetActive(false);
             break;
 		default:
