@@ -3,7 +3,7 @@ using System.Collections;
 
 public class Door : MonoBehaviour {
 		
-	private bool doorOpen = false;
+	private bool doorClosed = false;
 	private Animator doorAnimator;
 	private BoxCollider2D boxCollider;
 	public float timeOpenTime = 1.0f;
@@ -23,13 +23,13 @@ public class Door : MonoBehaviour {
 	/// </summary>
 	IEnumerator DoorCoroutine() {
 		while (true) {
-						doorOpen = false;
-						boxCollider.enabled = doorOpen;
-						doorAnimator.SetBool ("Engaged", doorOpen);
+						doorClosed = false;
+						boxCollider.enabled = doorClosed;
+						doorAnimator.SetBool ("Engaged", doorClosed);
 						yield return new WaitForSeconds (timeOpenTime + Random.Range (0.0f, timeOpenTime * randomPercentage));
-						doorOpen = true;
-						boxCollider.enabled = doorOpen;
-						doorAnimator.SetBool ("Engaged", doorOpen);
+						doorClosed = true;
+						boxCollider.enabled = doorClosed;
+						doorAnimator.SetBool ("Engaged", doorClosed);
 						yield return new WaitForSeconds (timeClosedTime + Random.Range (0.0f, timeClosedTime * randomPercentage));
 				}
 	}

@@ -3,7 +3,7 @@ using System.Collections;
 
 public class LaserController : MonoBehaviour {
 	private bool objectEngaged = false;
-	private Animator doorAnimator;
+	private Animator laserAnimator;
 	private BoxCollider2D boxCollider;
 	public float timeOpenTime = 1.0f;
 	public float timeClosedTime = 1.0f;
@@ -11,7 +11,7 @@ public class LaserController : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		doorAnimator = gameObject.GetComponent<Animator> ();
+		laserAnimator = gameObject.GetComponent<Animator> ();
 		boxCollider = gameObject.GetComponent<BoxCollider2D> ();
 		StartCoroutine (ToggleCoroutine ());
 	}
@@ -24,11 +24,11 @@ public class LaserController : MonoBehaviour {
 		while (true) {
 			objectEngaged = false;
 			boxCollider.enabled = objectEngaged;
-			doorAnimator.SetBool ("Engaged", objectEngaged);
+			laserAnimator.SetBool ("Engaged", objectEngaged);
 			yield return new WaitForSeconds (timeOpenTime + Random.Range (0.0f, timeOpenTime * randomPercentage));
 			objectEngaged = true;
 			boxCollider.enabled = objectEngaged;
-			doorAnimator.SetBool ("Engaged", objectEngaged);
+			laserAnimator.SetBool ("Engaged", objectEngaged);
 			yield return new WaitForSeconds (timeClosedTime + Random.Range (0.0f, timeClosedTime * randomPercentage));
 		}
 	}
