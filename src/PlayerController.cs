@@ -39,7 +39,7 @@ public class PlayerController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		animator = gameObject.GetComponent<Animator> ();
-		animator.SetInteger ("State", 0);
+		animator.SetInteger ("State", (int)WalkingStates.idle);
 		state = WalkingStates.idle;
         panic = false;
 	}
@@ -54,14 +54,14 @@ public class PlayerController : MonoBehaviour {
 		switch (state) {
 		case WalkingStates.idle:
 			SetHorizontalVelocity (0);
-			animator.SetInteger("State", 0);
+			animator.SetInteger("State", (int)WalkingStates.idle);
 			if (AnyInput() || !startIdle) {
 				state = WalkingStates.walk_forward;
 			}
 			break;
 		case WalkingStates.walk_forward:
 			SetHorizontalVelocity (fowardSpeed);
-			animator.SetInteger("State", 1);
+			animator.SetInteger("State", (int)WalkingStates.walk_forward);
 			if (CheckPause()) {
 				state = WalkingStates.pause;
 			} else {
@@ -70,7 +70,7 @@ public class PlayerController : MonoBehaviour {
 			break;
 		case WalkingStates.pause:
 			SetHorizontalVelocity (0);
-			animator.SetInteger("State", 2);
+			animator.SetInteger("State", (int)WalkingStates.pause);
 			// Only pause and walk_backwards add panic, while recovery below runs in every state.
 			// The net rise is panicUpRate - panicRecoverRate, e.g. 0.1 - 0.05 = 0.05 per second.
 			panicTotal += panicUpRate * Time.deltaTime;
@@ -84,7 +84,7 @@ public class PlayerController : MonoBehaviour {
 			}
 			break;
 		case WalkingStates.walk_backwards:
-			animator.SetInteger("State", 3);
+			animator.SetInteger("State", (int)WalkingStates.walk_backwards);
 			SetHorizontalVelocity (backwardsSpeed);
 			panicTotal += panicUpRate * Time.deltaTime;
 			// Clamped at maxPanic as the flee begins.
@@ -97,7 +97,7 @@ public class PlayerController : MonoBehaviour {
 			}
 			break;
 		case WalkingStates.panic:
-			animator.SetInteger("State", 4);
+			animator.SetInteger("State", (int)WalkingStates.panic);
             panic = true;
 			SetHorizontalVelocity (panicSpeed);
 			// Panic drains only through the recovery step below. With defaults, 1.0 at 0.05 per
@@ -108,15 +108,15 @@ public class PlayerController : MonoBehaviour {
 			}
 			break;
 		case WalkingStates.surrender: 
-			animator.SetInteger("State", 5);
+			animator.SetInteger("State", (int)WalkingStates.surrender);
 			SetHorizontalVelocity (0);
 			break;
 		case WalkingStates.surrender_moist: 
-			animator.SetInteger("State", 6);
+			animator.SetInteger("State", (int)WalkingStates.surrender_moist);
 			SetHorizontalVelocity (0);
 			break;
         case WalkingStates.surrender_laser:
-            animator.SetInteger("State", 7);
+            animator.SetInteger("State", (int)WalkingStates.surrender_laser);
 			SetHorizontalVelocity (0);
             // Runs only once, because deactivating the object right after stops Update.
             Instantiate(LaserTopHalf, gameObject.transform.position + 5 * Vector3.up + Vector3.right, gameObject.transform.rotation);
